@@ -1,0 +1,9 @@
+/*
+ * Empty MonoBehaviour with no fields or methods, so it adds no behaviour.
+ */
+using UnityEngine;
+
+public class DetonatorTest : MonoBehaviour
+{
+
+}
