@@ -1,0 +1,60 @@
+// Plays the example's scenes through the example's own commands, from a fresh start.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Play
+{
+    /// <summary>A fresh start of the program with only the given progress saved, then the scene.</summary>
+    public static void Start(string scene, params string[] saved)
+    {
+        PlayerPrefs.DeleteAll();
+        foreach (string key in saved) PlayerPrefs.SetInt(key, 1);
+        Constants.State = Constants.Game_State.In_Game;
+        Constants.Sensitivity = 12f;
+        UnityEngine.Random.InitState(7);
+        Game.Start();
+        if (scene == "MainMenuScene") return;
+        Engine.Load(scene);
+        Engine.Frame(Game.FrameTime);
+    }
+
+    public static string Do(string command) { return Game.Do(command); }
+
+    public static GameObject Find(string name) { return Engine.Objects.FirstOrDefault(g => g.name == name); }
+
+    public static bool Shown(string name) { return Engine.Objects.Any(g => g.name == name && g.activeInHierarchy); }
+
+    public static int Count(string name) { return Engine.Objects.Count(g => g.name == name && g.activeInHierarchy); }
+
+    public static float Health { get { return Find("HealthBar").transform.localScale.x; } }
+
+    /// <summary>Runs frames until the condition holds, for at most the given game-less seconds.</summary>
+    public static bool WaitFor(Func<bool> condition, float seconds)
+    {
+        for (float t = 0f; t < seconds; t += Game.FrameTime)
+        {
+            if (condition()) return true;
+            Engine.Frame(Game.FrameTime);
+        }
+        return condition();
+    }
+
+    /// <summary>Taps Striker once a bullet is in the magazine.</summary>
+    public static void Shoot()
+    {
+        Assert.True(WaitFor(() => Count("BulletIcon") > 0, 3f));
+        Do("tap Striker");
+        Game.Wait(0.1f);
+    }
+
+    public static void Kill(string name)
+    {
+        Assert.True(WaitFor(() => Shown(name), 10f), name + " never showed");
+        Do("aim " + name);
+        Shoot();
+    }
+}
