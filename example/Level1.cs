@@ -16,12 +16,12 @@ public static partial class Scenes
 
     static void Level1()
     {
-        Level level = BuildLevel();
-        GameObject timer = Item("TimerObject", null, 400f, 440f);
+        GameObject player = BuildLevel();
+        GameObject timer = Part("TimerObject", Item("TimerObject", null, 400f, 440f));
         timer.AddComponent<Text>();
         timer.AddComponent<canvashandler>();
 
-        GameManager1 manager = Obj("GameManager").AddComponent<GameManager1>();
+        GameManager1 manager = Wire(Part("GameControllerr", Obj("GameManager")).AddComponent<GameManager1>());
         manager.Positions = Positions(20, i => At(0f, 5f + 5f * i), i => "playermovement");
         manager.Enemies = new GameObject[level1Enemies.GetLength(0)];
         for (int i = 0; i < manager.Enemies.Length; i++)
@@ -33,46 +33,13 @@ public static partial class Scenes
             EnemyMovement1 movement = enemy.AddComponent<EnemyMovement1>();
             movement.Position1 = waypoints[0];
             movement.Position2 = waypoints[1];
-            EnemyShoot1 shoot = enemy.AddComponent<EnemyShoot1>();
+            EnemyShoot1 shoot = Wire(enemy.AddComponent<EnemyShoot1>());
             shoot.Partner = manager.Enemies[i == 8 ? 7 : i ^ 1];
             shoot.Position = Obj(enemy.name + "RunTo", position: At(level1Enemies[i, 2], level1Enemies[i, 3]), radius: 0.5f);
-            shoot.Player = level.Player;
-            shoot.Blood = level.Blood;
-            shoot.HealthBar = level.HealthBar;
-            shoot.GameOverLayer = level.GameOverLayer;
         }
-        manager.LevelCompleteLayer = level.LevelCompleteLayer;
-        manager.PauseLayer = level.PauseLayer;
-        manager.GameOverLayer = level.GameOverLayer;
-        manager.MissionBriefing = level.MissionBriefing;
-        manager.ZoomView = level.ZoomView;
-        manager.CrossHair = level.CrossHair;
-        manager.Blood = level.Blood;
-        manager.FPSPlayer = level.Player;
-        manager.TimerObject = timer;
-
-        PlayerController_level1 controller = level.Player.AddComponent<PlayerController_level1>();
-        controller.GameOverLayer = level.GameOverLayer;
-        controller.AlarmPosition = level.AlarmPosition;
-        controller.ZoomView = level.ZoomView;
-        controller.crossHair = level.CrossHair;
-        controller.currentDetonator = level.Explosion;
-        controller.MissionBriefing = level.MissionBriefing;
-        controller.PauseLayer = level.PauseLayer;
-        controller.enemyBlood = level.EnemyBlood;
-        controller.bullets = level.Bullets;
-        controller.TimerObject = timer;
-        controller.HUDCamera = hudCamera;
-        controller.Bullet = level.Bullet;
-        controller.PlayerCamera = level.PlayerCamera;
-        level.Player.AddComponent<MouseLooking>();
-        PlayerMovement_Level1 movementOfPlayer = level.Player.AddComponent<PlayerMovement_Level1>();
-        movementOfPlayer.LevelCompleteLayer = level.LevelCompleteLayer;
-        movementOfPlayer.TimerObject = timer;
-
-        BulletScript1 bullet = level.Bullet.AddComponent<BulletScript1>();
-        bullet.PlayerCamera = level.PlayerCamera;
-        bullet.BulletCamera = level.BulletCamera;
-        bullet.GameControllerr = manager.gameObject;
+        Wire(player.AddComponent<PlayerController_level1>());
+        player.AddComponent<MouseLooking>();
+        Wire(player.AddComponent<PlayerMovement_Level1>());
+        Wire(((GameObject)parts["Bullet"]).AddComponent<BulletScript1>());
     }
 }

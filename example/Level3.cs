@@ -9,46 +9,16 @@ public static partial class Scenes
 
     static void Level3()
     {
-        Level level = BuildLevel();
-        GameManager3 manager = Obj("GameManager").AddComponent<GameManager3>();
+        GameObject player = BuildLevel();
+        GameManager3 manager = Wire(Part("GameControllerr", Obj("GameManager")).AddComponent<GameManager3>());
         manager.Positions = Positions(16, i => i < 6 ? level3Path[i] : i < 15 ? At(-24f + 6f * (i - 6), 30f) : At(0f, -20f), i => "Untagged");
-
         GameObject enemy = Prefab(Enemy("Enemy", default(Vector3)));
-        EnemySpawnMovement3 spawn = enemy.AddComponent<EnemySpawnMovement3>();
-        spawn.Player = level.Player;
-        spawn.Blood = level.Blood;
-        spawn.HealthBar = level.HealthBar;
-        spawn.GameOverLayer = level.GameOverLayer;
-        GameObject vehicle = Prefab(Obj("Vehicle", radius: 1.5f));
-        vehicle.AddComponent<VehicleMovement3>().Enemy = enemy;
+        Wire(enemy.AddComponent<EnemySpawnMovement3>());
+        manager.Vehicle = Prefab(Obj("Vehicle", radius: 1.5f));
+        manager.Vehicle.AddComponent<VehicleMovement3>().Enemy = enemy;
 
-        manager.Vehicle = vehicle;
-        manager.LevelCompleteLayer = level.LevelCompleteLayer;
-        manager.PauseLayer = level.PauseLayer;
-        manager.GameOverLayer = level.GameOverLayer;
-        manager.MissionBriefing = level.MissionBriefing;
-        manager.ZoomView = level.ZoomView;
-        manager.CrossHair = level.CrossHair;
-        manager.Blood = level.Blood;
-        manager.FPSPlayer = level.Player;
-
-        PlayerController_Level3 player = level.Player.AddComponent<PlayerController_Level3>();
-        player.AlarmPosition = level.AlarmPosition;
-        player.ZoomView = level.ZoomView;
-        player.crossHair = level.CrossHair;
-        player.HUDCamera = hudCamera;
-        player.PauseLayer = level.PauseLayer;
-        player.MissionBriefing = level.MissionBriefing;
-        player.currentDetonator = level.Explosion;
-        player.enemyBlood = level.EnemyBlood;
-        player.PlayerCamera = level.PlayerCamera;
-        player.Bullet = level.Bullet;
-        player.bullets = level.Bullets;
-        level.Player.AddComponent<MouseLooking>();
-
-        BulletScript3 bullet = level.Bullet.AddComponent<BulletScript3>();
-        bullet.PlayerCamera = level.PlayerCamera;
-        bullet.BulletCamera = level.BulletCamera;
-        bullet.GameControllerr = manager.gameObject;
+        Wire(player.AddComponent<PlayerController_Level3>());
+        player.AddComponent<MouseLooking>();
+        Wire(((GameObject)parts["Bullet"]).AddComponent<BulletScript3>());
     }
 }

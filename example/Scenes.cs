@@ -1,8 +1,10 @@
 // The host's part: the scenes in build order, each holding just the objects that the scripts'
 // fields, tags, names and lookups need, blank (no art), built with a few shared helpers. HUD
 // buttons sit in front of a HUD camera far from the world, at fixed screen spots.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
-using UnityEngine.UI;
 
 public static partial class Scenes
 {
@@ -77,52 +79,67 @@ public static partial class Scenes
         selection.LoadingScreen = Item("LoadingScreen", null);
     }
 
-    /// <summary>What every level has: the HUD with its layers and the player with its camera and
-    /// the inactive bullet.</summary>
-    class Level
+    /// <summary>What every level has, by the names of the scripts' fields that take it: the HUD
+    /// with its layers and the player with its camera and the inactive bullet.</summary>
+    static readonly Dictionary<string, object> parts = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+
+    /// <summary>Fills the script's empty public fields that are named after a part of the level,
+    /// as the editor's inspector would hold them.</summary>
+    static T Wire<T>(T script) where T : Component
     {
-        public GameObject Striker, ZoomView, CrossHair, HealthBar, Blood, MissionBriefing, PauseLayer,
-            GameOverLayer, LevelCompleteLayer, Player, Bullet, EnemyBlood, Explosion, AlarmPosition;
-        public GameObject[] Bullets = new GameObject[6];
-        public Camera PlayerCamera, BulletCamera;
+        foreach (FieldInfo field in typeof(T).GetFields())
+        {
+            object part;
+            if (field.GetValue(script) == null && parts.TryGetValue(field.Name, out part) && field.FieldType.IsInstanceOfType(part))
+                field.SetValue(script, part);
+        }
+        return script;
     }
 
-    static Level BuildLevel()
+    static GameObject Part(string name, GameObject part, params string[] otherNames)
+    {
+        parts[name] = part;
+        foreach (string other in otherNames) parts[other] = part;
+        return part;
+    }
+
+    static GameObject BuildLevel()
     {
         HudCamera();
-        Level level = new Level();
-        level.Striker = Button("Striker", null, 700f, 100f);
+        parts.Clear();
+        parts["HUDCamera"] = hudCamera;
+        Button("Striker", null, 700f, 100f);
         Button("ZoomButton", null, 700f, 250f);
         Button("PauseButton", null, 740f, 440f);
-        level.CrossHair = Item("CrossHair", null);
-        level.ZoomView = Item("ZoomView", null);
-        for (int i = 0; i < level.Bullets.Length; i++) level.Bullets[i] = Item("BulletIcon", null, 40f + 20f * i, 40f);
-        level.HealthBar = Item("HealthBar", null, 100f, 440f);
-        level.Blood = Item("Blood", null);
-        level.Blood.AddComponent<Renderer>();
-        level.MissionBriefing = Item("MissionBriefing", null);
-        Button("ClearInstruction", level.MissionBriefing, 400f, 120f);
-        level.PauseLayer = Item("PauseLayer", null);
-        Button("ResumeButton", level.PauseLayer, 400f, 300f);
-        Button("HomeButton", level.PauseLayer, 400f, 180f);
-        level.GameOverLayer = Item("GameOverLayer", null);
-        Button("RetryButton", level.GameOverLayer, 300f, 240f);
-        Button("HomeButton", level.GameOverLayer, 500f, 240f);
-        level.LevelCompleteLayer = Item("LevelCompleteLayer", null);
-        Button("ContinueGame", level.LevelCompleteLayer, 400f, 240f);
+        Part("CrossHair", Item("CrossHair", null));
+        Part("ZoomView", Item("ZoomView", null));
+        GameObject[] bullets = new GameObject[6];
+        for (int i = 0; i < bullets.Length; i++) bullets[i] = Item("BulletIcon", null, 40f + 20f * i, 40f);
+        parts["bullets"] = bullets;
+        Part("HealthBar", Item("HealthBar", null, 100f, 440f));
+        Part("Blood", Item("Blood", null)).AddComponent<Renderer>();
+        Button("ClearInstruction", Part("MissionBriefing", Item("MissionBriefing", null)), 400f, 120f);
+        GameObject pause = Part("PauseLayer", Item("PauseLayer", null));
+        Button("ResumeButton", pause, 400f, 300f);
+        Button("HomeButton", pause, 400f, 180f);
+        GameObject gameOver = Part("GameOverLayer", Item("GameOverLayer", null));
+        Button("RetryButton", gameOver, 300f, 240f);
+        Button("HomeButton", gameOver, 500f, 240f);
+        Button("ContinueGame", Part("LevelCompleteLayer", Item("LevelCompleteLayer", null)), 400f, 240f);
 
-        level.Player = Obj("FPSPlayer", radius: 0.5f);
-        level.PlayerCamera = Obj("PlayerCamera", "MainCamera", level.Player, new Vector3(0f, 1f, 0f)).AddComponent<Camera>();
-        level.PlayerCamera.fieldOfView = 70f;
-        level.Bullet = Obj("Bullet", parent: level.Player, position: new Vector3(0f, 4f, 0f), radius: 2.5f);
-        level.Bullet.AddComponent<Renderer>();
-        level.Bullet.AddComponent<TrailRenderer>();
-        level.BulletCamera = level.Bullet.AddComponent<Camera>();
-        level.Bullet.SetActive(false);
-        level.AlarmPosition = Obj("AlarmPosition", position: At(0f, 20f));
-        level.EnemyBlood = Prefab(Obj("EnemyBlood"));
-        level.Explosion = Prefab(Obj("Explosion"));
-        return level;
+        GameObject player = Part("FPSPlayer", Obj("FPSPlayer", radius: 0.5f), "Player");
+        Camera camera = Obj("PlayerCamera", "MainCamera", player, new Vector3(0f, 1f, 0f)).AddComponent<Camera>();
+        camera.fieldOfView = 70f;
+        parts["PlayerCamera"] = camera;
+        GameObject bullet = Part("Bullet", Obj("Bullet", parent: player, position: new Vector3(0f, 4f, 0f), radius: 2.5f));
+        bullet.AddComponent<Renderer>();
+        bullet.AddComponent<TrailRenderer>();
+        parts["BulletCamera"] = bullet.AddComponent<Camera>();
+        bullet.SetActive(false);
+        Part("AlarmPosition", Obj("AlarmPosition", position: At(0f, 20f)));
+        Part("enemyBlood", Prefab(Obj("EnemyBlood")));
+        Part("currentDetonator", Prefab(Obj("Explosion")));
+        return player;
     }
 
     /// <summary>An enemy: a root with an Animation and its scripts, and a child hit box.</summary>
@@ -141,7 +158,7 @@ public static partial class Scenes
         return new[] { Obj(enemy.name + "Waypoint1", tag, null, At(p.x, p.z - 4f), 0.5f), Obj(enemy.name + "Waypoint2", tag, null, At(p.x, p.z + 4f), 0.5f) };
     }
 
-    static GameObject[] Positions(int count, System.Func<int, Vector3> place, System.Func<int, string> tag)
+    static GameObject[] Positions(int count, Func<int, Vector3> place, Func<int, string> tag)
     {
         GameObject[] positions = new GameObject[count];
         for (int i = 0; i < count; i++) positions[i] = Obj("position" + i, tag(i), null, place(i), 0.8f);
