@@ -68,7 +68,7 @@ public class PlayerMovement_Level1 : MonoBehaviour {
             Parameters_Level1.Player.Moves += 1;
         }
         if(obj.name == "position19"){
-        	Parameters_Level2.GameInProgress = false;
+        	Parameters_Level1.GameInProgress = false;
 
         	// Saves the next level's unlock, then turns off aiming, the timer and shooting before
         	// victory starts 1.5 seconds later.

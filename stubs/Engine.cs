@@ -113,7 +113,11 @@ namespace UnityEngine
             return Scene.Where(Live).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled);
         }
 
-        internal static void Join(GameObject g) { Scene.Add(g); }
+        internal static void Join(GameObject g)
+        {
+            g.born = frameCount;
+            Scene.Add(g);
+        }
 
         /// <summary>Calls a script message (a method found by reflection, private or public);
         /// an exception from it is printed and counted, and the frame goes on.</summary>
@@ -171,10 +175,11 @@ namespace UnityEngine
         }
 
         /// <summary>Sends OnTriggerEnter for each pair of colliders that overlap now and did not in
-        /// the frame before, to the scripts of each one's object and of the objects above it.</summary>
+        /// the frame before, to the scripts of each one's object and of the objects above it. An
+        /// object made this frame joins from the next, once its scripts have started.</summary>
         static void Triggers()
         {
-            List<Collider> colliders = ActiveColliders().ToList();
+            List<Collider> colliders = ActiveColliders().Where(c => c.gameObject.born < frameCount).ToList();
             HashSet<long> touching = new HashSet<long>();
             List<Collider[]> entered = new List<Collider[]>();
             for (int i = 0; i < colliders.Count; i++)

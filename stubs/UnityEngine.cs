@@ -38,6 +38,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
+        internal int born;
         public string tag = "Untagged";
 
         public GameObject(string name)

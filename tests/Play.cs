@@ -22,6 +22,17 @@ static class Play
         Engine.Frame(Game.FrameTime);
     }
 
+    /// <summary>Starts a level and clears its briefing.</summary>
+    public static void Begin(string level)
+    {
+        Start(level);
+        Assert.True(Shown("MissionBriefing"));
+        Assert.Equal(0f, Time.timeScale);
+        Do("tap ClearInstruction");
+        Assert.False(Shown("MissionBriefing"));
+        Assert.Equal(1f, Time.timeScale);
+    }
+
     public static string Do(string command) { return Game.Do(command); }
 
     public static GameObject Find(string name) { return Engine.Objects.FirstOrDefault(g => g.name == name); }
@@ -51,9 +62,13 @@ static class Play
         Game.Wait(0.1f);
     }
 
+    /// <summary>Aims at the enemy once the player stands still, and shoots.</summary>
     public static void Kill(string name)
     {
         Assert.True(WaitFor(() => Shown(name), 10f), name + " never showed");
+        Transform player = Find("FPSPlayer").transform;
+        Vector3 last = player.position + Vector3.forward;
+        Assert.True(WaitFor(() => { bool still = Vector3.Distance(last, player.position) == 0f; last = player.position; return still; }, 10f));
         Do("aim " + name);
         Shoot();
     }
