@@ -27,6 +27,7 @@ public class Level1Tests
         Assert.True(Find("PlayerCamera").GetComponent<Camera>().enabled);
         Assert.True(WaitFor(() => Shown("LevelCompleteLayer"), 5f));
         Assert.Null(Find("Enemy8"));
+        Assert.Equal(0, Engine.Exceptions);
         Assert.StartsWith("Level2 ", Do("tap ContinueGame"));
     }
 
