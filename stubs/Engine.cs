@@ -226,9 +226,14 @@ namespace UnityEngine
             foreach (Transform child in g.transform.children.ToList()) Remove(child.gameObject);
             foreach (MonoBehaviour script in g.components.OfType<MonoBehaviour>().ToList())
                 if (Live(script)) Call(script, "OnDisable", null);
+            End(g);
+            Scene.Remove(g);
+        }
+
+        static void End(GameObject g)
+        {
             g.destroyed = true;
             foreach (Component component in g.components) component.destroyed = true;
-            Scene.Remove(g);
         }
 
         /// <summary>Copies a GameObject with its children and components into the running scene;
@@ -275,11 +280,7 @@ namespace UnityEngine
 
         static void Clear()
         {
-            foreach (GameObject g in Scene)
-            {
-                g.destroyed = true;
-                foreach (Component component in g.components) component.destroyed = true;
-            }
+            foreach (GameObject g in Scene) End(g);
             Scene = new List<GameObject>();
             routines = new List<Routine>();
             destroys = new List<KeyValuePair<Object, double>>();

@@ -11,18 +11,15 @@ public class ControlsTests
     public void PauseZoomMagazineAndHomeWorkOnEachLevelsController(string level, float reload)
     {
         Begin(level);
-        Do("tap PauseButton");
-        Assert.True(Shown("PauseLayer"));
-        Assert.Equal(0f, Time.timeScale);
-        Do("tap ResumeButton");
-        Assert.False(Shown("PauseLayer"));
-        Assert.Equal(1f, Time.timeScale);
-        Do("key Escape");
-        Assert.True(Shown("PauseLayer"));
-        Assert.Equal(0f, Time.timeScale);
-        Do("key Escape");
-        Assert.False(Shown("PauseLayer"));
-        Assert.Equal(1f, Time.timeScale);
+        foreach (string[] pauseAndResume in new[] { new[] { "tap PauseButton", "tap ResumeButton" }, new[] { "key Escape", "key Escape" } })
+        {
+            Do(pauseAndResume[0]);
+            Assert.True(Shown("PauseLayer"));
+            Assert.Equal(0f, Time.timeScale);
+            Do(pauseAndResume[1]);
+            Assert.False(Shown("PauseLayer"));
+            Assert.Equal(1f, Time.timeScale);
+        }
 
         Camera camera = Find("PlayerCamera").GetComponent<Camera>();
         Do("tap ZoomButton");

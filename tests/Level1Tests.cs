@@ -19,15 +19,7 @@ public class Level1Tests
         Assert.True(Find("FPSPlayer").transform.position.z > z);
         foreach (string name in new[] { "Enemy2", "Enemy3", "Enemy4", "Enemy5", "Enemy6", "Enemy7", "Enemy9" }) Kill(name);
         Assert.True(WaitFor(() => Find("Enemy9") == null, 1f));
-        Do("aim Enemy8");
-        Do("tap Striker");
-        Assert.True(Find("Bullet").activeSelf);
-        Assert.False(Find("PlayerCamera").GetComponent<Camera>().enabled);
-        Assert.True(WaitFor(() => Time.timeScale == 0.1f, 1f));
-        Assert.True(Find("PlayerCamera").GetComponent<Camera>().enabled);
-        Assert.True(WaitFor(() => Shown("LevelCompleteLayer"), 5f));
-        Assert.Null(Find("Enemy8"));
-        Assert.Equal(0, Engine.Exceptions);
+        FinishWithTheBullet("Enemy8");
         Assert.StartsWith("Level2 ", Do("tap ContinueGame"));
     }
 

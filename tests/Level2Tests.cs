@@ -28,15 +28,9 @@ public class Level2Tests
         Assert.Equal(1, Parameters_Level2.CurrentEnemies);
         Assert.Equal(0, PlayerPrefs.GetInt("Level3"));
         Game.Wait(2.2f);
-        Do("aim Soldier(Clone)");
-        Do("tap Striker");
-        Assert.True(Find("Bullet").activeSelf);
-        Assert.True(WaitFor(() => Time.timeScale == 0.1f, 1f));
-        Assert.True(WaitFor(() => Shown("LevelCompleteLayer"), 5f));
-        Assert.Null(Find("Soldier(Clone)"));
+        FinishWithTheBullet("Soldier(Clone)");
         Assert.Equal(11, Parameters_Level2.TotalEnemiesCreated);
         Assert.Equal(1, PlayerPrefs.GetInt("Level3"));
-        Assert.Equal(0, Engine.Exceptions);
         Assert.StartsWith("Level3 ", Do("tap ContinueGame"));
     }
 

@@ -19,12 +19,7 @@ public class Level3Tests
             Assert.True(Shown("Explosion(Clone)"));
             if (n < 8) Kill("Enemy" + n);
         }
-        Do("aim Enemy8");
-        Do("tap Striker");
-        Assert.True(Find("Bullet").activeSelf);
-        Assert.True(WaitFor(() => Shown("LevelCompleteLayer"), 5f));
-        Assert.Null(Find("Enemy8"));
-        Assert.Equal(0, Engine.Exceptions);
+        FinishWithTheBullet("Enemy8");
         Assert.StartsWith("LevelSelectionScene", Do("tap ContinueGame"));
     }
 

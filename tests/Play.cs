@@ -62,6 +62,22 @@ static class Play
         Game.Wait(0.1f);
     }
 
+    /// <summary>Shoots the last enemy: the slow-motion bullet flies while the player's camera is
+    /// off, kills it and the level is complete, with no script exception on the way.</summary>
+    public static void FinishWithTheBullet(string name)
+    {
+        Do("aim " + name);
+        Do("tap Striker");
+        Assert.True(Find("Bullet").activeSelf);
+        Camera camera = Find("PlayerCamera").GetComponent<Camera>();
+        Assert.False(camera.enabled);
+        Assert.True(WaitFor(() => Time.timeScale == 0.1f, 1f));
+        Assert.True(camera.enabled);
+        Assert.True(WaitFor(() => Shown("LevelCompleteLayer"), 5f));
+        Assert.Null(Find(name));
+        Assert.Equal(0, Engine.Exceptions);
+    }
+
     /// <summary>Aims at the enemy once the player stands still, and shoots.</summary>
     public static void Kill(string name)
     {
