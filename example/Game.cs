@@ -23,14 +23,15 @@ public static class Game
     public static string Do(string command)
     {
         string[] words = command.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-        string verb = words.Length > 0 ? words[0] : "", scene = Engine.SceneName;
+        string verb = words.Length > 0 ? words[0] : "";
+        var scene = Engine.Objects;
         if (verb == "tap" && words.Length == 2) Tap(words[1]);
         else if (verb == "aim" && words.Length == 2) Aim(words[1]);
         else if (verb == "drag" && words.Length == 3) Drag(Number(words[1]), Number(words[2]));
         else if (verb == "key" && words.Length == 2) Engine.Frame(FrameTime, null, (KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
         else if (verb == "wait" && words.Length == 2) Wait(Number(words[1]));
         else return "commands: tap TAG, aim NAME, drag DX DY, key Escape, wait SECONDS, quit";
-        if (Engine.SceneName != scene) Engine.Frame(FrameTime);
+        if (Engine.Objects != scene) Engine.Frame(FrameTime);
         return Status();
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity itself): the few members that the game's scripts, the
-// example and the tests call, each behaving plainly as shared/DESIGN.md describes. The frame loop,
+// example and the tests call, each behaving plainly. The frame loop,
 // scenes, coroutines, triggers and the host's entry points are in Engine.cs.
 using System;
 using System.Collections;
