@@ -50,7 +50,7 @@ public class Level1Tests
         Assert.True(WaitFor(() => Shown("GameOverLayer"), 100f));
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(0f, Health);
-        Assert.StartsWith("Level1 | Striker ZoomButton PauseButton CrossHair MissionBriefing ClearInstruction |", Do("tap RetryButton"));
+        Retry("Level1");
         Assert.Equal(1f, Health);
     }
 

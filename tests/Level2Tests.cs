@@ -45,7 +45,7 @@ public class Level2Tests
         Assert.True(WaitFor(() => Health < 1f, 30f));
         Assert.True(WaitFor(() => Shown("GameOverLayer"), 100f));
         Assert.Equal(0f, Time.timeScale);
-        Assert.StartsWith("Level2 | Striker ZoomButton PauseButton CrossHair MissionBriefing ClearInstruction |", Do("tap RetryButton"));
+        Retry("Level2");
     }
 
     [Fact]

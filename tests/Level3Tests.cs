@@ -30,6 +30,6 @@ public class Level3Tests
         Assert.True(WaitFor(() => Health < 1f, 60f));
         Assert.True(WaitFor(() => Shown("GameOverLayer"), 100f));
         Assert.Equal(0f, Time.timeScale);
-        Assert.StartsWith("Level3 | Striker ZoomButton PauseButton CrossHair MissionBriefing ClearInstruction |", Do("tap RetryButton"));
+        Retry("Level3");
     }
 }

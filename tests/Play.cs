@@ -78,6 +78,13 @@ static class Play
         Assert.Equal(0, Engine.Exceptions);
     }
 
+    /// <summary>Taps RetryButton on the game-over layer: the line printed shows the fresh level with
+    /// its briefing, and no other layer.</summary>
+    public static void Retry(string level)
+    {
+        Assert.StartsWith(level + " | Striker ZoomButton PauseButton CrossHair MissionBriefing ClearInstruction |", Do("tap RetryButton"));
+    }
+
     /// <summary>Aims at the enemy once the player stands still, and shoots.</summary>
     public static void Kill(string name)
     {
