@@ -10,6 +10,7 @@ public class EnemyController2 : MonoBehaviour {
 	
 	private float[] randomHealthDamage = new float[]{0f,0f,0f,0.01f,0f,0f,0.01f,0f,0f,0.01f,0f,0f,0f,0.01f,0f,0f,0f,0.01f,0f,0f,0f};
 	private float distanceFromPlayer;
+	private bool HasFired;
 	// Use this for initialization
 	void Start () {
 		animation.Play("IDLE");
@@ -27,7 +28,8 @@ public class EnemyController2 : MonoBehaviour {
 		}
 	}
 	private void InitiateFiring(){
-		if(gameObject.name != "Enemy1"){
+		if(gameObject.name != "Enemy1" && !HasFired){
+			HasFired = true;
 			StartCoroutine(StartFiring());
 		}
 	}
@@ -37,6 +39,7 @@ public class EnemyController2 : MonoBehaviour {
 		AudioSource.PlayClipAtPoint(FireSound , gameObject.transform.position , 1.0f);
 		animation.Play ("Fire_squat");
 		Parameters_Level2.Player.Hit = true;
+		HasFired = false;
 	}
 	
 	private bool isAlert(){

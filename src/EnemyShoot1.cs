@@ -24,7 +24,7 @@ public class EnemyShoot1 : MonoBehaviour {
 	void Update () 
     {
         distanceFromPlayer = Vector3.Distance(gameObject.transform.position, Player.transform.position);
-        if (!Partner || AmIAlert)
+        if ((!Partner || AmIAlert) && !Parameters_Level1.Destroyed[gameObject])
         {
             if(gameObject.GetComponent<EnemyMovement1>())
             {

@@ -28,7 +28,7 @@ public class EnemyShoot2 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		distanceFromPlayer = Vector3.Distance(gameObject.transform.position , Player.transform.position);
-		if(AmIAlert){
+		if(AmIAlert && !Parameters_Level2.Destroyed[gameObject.name]){
 			if(gameObject.GetComponent<EnemyMovement2>()){
 				gameObject.GetComponent<EnemyMovement2>().enabled = false;
 			}

@@ -155,12 +155,14 @@ public class PlayerController_Level3 : MonoBehaviour
 							if (hitObject.collider.tag == "enemy") {
 								obj = hitObject.collider.gameObject.transform.parent.gameObject;
 								if (Parameters_Level3.TotalVehiclesCreated < 8) {
-									Instantiate(enemyBlood, new Vector3(hitObject.point.x, hitObject.point.y, hitObject.point.z), Quaternion.identity);
-									Parameters_Level3.Targets.IsHit [obj] = true;
-									Parameters_Level3.Destroyed[obj.name]=true;
-									Parameters_Level3.CurrentEnemies--;
-									obj.animation.Play("Die_knocked_backward");
-									Destroy(obj,0.5f);
+									if (!Parameters_Level3.Targets.IsHit [obj]) {
+										Instantiate(enemyBlood, new Vector3(hitObject.point.x, hitObject.point.y, hitObject.point.z), Quaternion.identity);
+										Parameters_Level3.Targets.IsHit [obj] = true;
+										Parameters_Level3.Destroyed[obj.name]=true;
+										Parameters_Level3.CurrentEnemies--;
+										obj.animation.Play("Die_knocked_backward");
+										Destroy(obj,0.5f);
+									}
 								} else {
 									shotAllowed = false;
 									gameObject.GetComponent<MouseLooking>().enabled = false;

@@ -55,6 +55,14 @@ public class Level1Tests
     }
 
     [Fact]
+    public void AnEnemyShotDeadBeforeItsNextShotFiresNoMore()
+    {
+        Begin("Level1");
+        Kill("Enemy1");
+        KillBetweenShots("Enemy2");
+    }
+
+    [Fact]
     public void TheClockStopsWhilePausedAndEndsTheGameAt0_00()
     {
         Begin("Level1");

@@ -49,6 +49,15 @@ public class Level2Tests
     }
 
     [Fact]
+    public void AGuardShotDeadBeforeItsNextShotFiresNoMore()
+    {
+        Begin("Level2");
+        Game.Wait(2f);
+        Shoot();
+        KillBetweenShots("Enemy1");
+    }
+
+    [Fact]
     public void ReinforcementsRunToTheirPostsAndShootThePlayerDown()
     {
         ClearTheGuards();

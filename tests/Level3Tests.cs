@@ -18,6 +18,12 @@ public class Level3Tests
             Assert.True(Parameters_Level3.PositionFree["position" + parked]);
             Assert.True(Shown("Explosion(Clone)"));
             if (n < 8) Kill("Enemy" + n);
+            if (n == 2)
+            {
+                // A second shot at the falling enemy counts it once.
+                Do("tap Striker");
+                Assert.Equal(1, Parameters_Level3.CurrentEnemies);
+            }
         }
         FinishWithTheBullet("Enemy8");
         Assert.StartsWith("LevelSelectionScene", Do("tap ContinueGame"));

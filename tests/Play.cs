@@ -85,10 +85,25 @@ static class Play
         Assert.StartsWith(level + " | Striker ZoomButton PauseButton CrossHair MissionBriefing ClearInstruction |", Do("tap RetryButton"));
     }
 
-    /// <summary>Aims at the enemy once the player stands still, and shoots.</summary>
+    /// <summary>Shoots a firing enemy 1.6 s after a shot of its own showed the blood, before its
+    /// next is due: once hit it fires no more, so the blood is gone for good when it is.</summary>
+    public static void KillBetweenShots(string name)
+    {
+        Assert.True(WaitFor(() => Shown("Blood"), 30f));
+        Game.Wait(1.6f);
+        Do("aim " + name);
+        Do("tap Striker");
+        Game.Wait(1.5f);
+        Assert.Null(Find(name));
+        Assert.False(Shown("Blood"));
+    }
+
+    /// <summary>Aims at the enemy once a bullet is in the magazine and the player stands still,
+    /// and shoots.</summary>
     public static void Kill(string name)
     {
         Assert.True(WaitFor(() => Shown(name), 10f), name + " never showed");
+        Assert.True(WaitFor(() => Count("BulletIcon") > 0, 3f));
         Transform player = Find("FPSPlayer").transform;
         Vector3 last = player.position + Vector3.forward;
         Assert.True(WaitFor(() => { bool still = Vector3.Distance(last, player.position) == 0f; last = player.position; return still; }, 10f));
