@@ -29,6 +29,9 @@ public class EnemyMovement2 : MonoBehaviour {
 		transform.Translate(Vector3.forward * Time.deltaTime * 2);
 	}
 	void OnTriggerEnter(Collider obj ){
+		if(obj.name != Position1.name && obj.name != Position2.name){
+			return;
+		}
 		moveToPosition = 0;
 		animation.Play ("IDLE");
 		StartCoroutine(ChangePosition(obj));

@@ -68,7 +68,7 @@ public class GameManager2 : MonoBehaviour {
 
         for (int i = 0; i < Parameters_Level2.Targets.Tents.Length; i++)
         {
-            Parameters_Level2.Destroyed.Add(Parameters_Level2.Targets.Tents[i].name, false);
+            Parameters_Level2.Destroyed[Parameters_Level2.Targets.Tents[i].name] = false;
         }
     }
     void Update()

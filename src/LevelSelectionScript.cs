@@ -27,7 +27,7 @@ public class LevelSelectionScript : MonoBehaviour
 			Application.LoadLevel ("MainMenuScene");
 		}
 		if (Input.GetMouseButtonDown (0)) {
-			Ray rayLevel = hudcamera.ScreenPointToRay (Input.GetTouch(0).position);
+			Ray rayLevel = hudcamera.ScreenPointToRay (Input.mousePosition);
 			RaycastHit hitLevel ;
 			if(Physics.Raycast(rayLevel, out hitLevel,100))
 			{

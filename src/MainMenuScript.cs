@@ -22,7 +22,7 @@ public class MainMenuScript : MonoBehaviour
 		for (int i = 0; i < Input.touchCount; i++) {
 			Ray rayMenu = hudCamera.ScreenPointToRay (Input.GetTouch (i).position);
 			RaycastHit hitMenu ;
-			if (Physics.Raycast (rayMenu, out hitMenu, 100)) {
+			if (Input.GetTouch (i).phase == TouchPhase.Began && Physics.Raycast (rayMenu, out hitMenu, 100)) {
 				if (hitMenu.collider.tag == "playBtn") {
 					Application.LoadLevel ("LevelSelectionScene");
 				} else if (hitMenu.collider.tag == "rateBtn") {

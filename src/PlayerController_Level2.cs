@@ -117,7 +117,7 @@ public class PlayerController_Level2 : MonoBehaviour
         EnemyCounter -= 2;
 		if(EnemyCounter == 1)
 		{
-			Parameters_Level1.Target.LastEnemyStanding = LastEnemy;
+			Parameters_Level2.Targets.LastEnemyStanding = LastEnemy;
 		}
     }
     void CheckIfEnemyIsAlert()
@@ -205,6 +205,8 @@ public class PlayerController_Level2 : MonoBehaviour
 						PauseLayer.SetActive(true);
 		                shotAllowed = false;
 		                Time.timeScale = 0;
+		                gameObject.GetComponent<MouseLooking>().enabled = false;
+		                Constants.State = Constants.Game_State.In_Pause;
 		            }
 		            if (hitButton.collider.tag == "HomeButton")
 		            {
@@ -217,6 +219,7 @@ public class PlayerController_Level2 : MonoBehaviour
 		                PauseLayer.SetActive(false);
 		                shotAllowed = true;
 		                gameObject.GetComponent<MouseLooking>().enabled = true;
+		                Constants.State = Constants.Game_State.In_Game;
 		            }
 		            if (hitButton.collider.tag == "ClearInstruction")
 		            {

@@ -198,6 +198,8 @@ public class PlayerController_Level3 : MonoBehaviour
 						PauseLayer.SetActive (true);
 						shotAllowed = false;
 						Time.timeScale = 0;
+						gameObject.GetComponent<MouseLooking> ().enabled = false;
+						Constants.State = Constants.Game_State.In_Pause;
 					}
 					if(hitButton.collider.tag == "HomeButton")
 					{
@@ -209,6 +211,7 @@ public class PlayerController_Level3 : MonoBehaviour
 						PauseLayer.SetActive (false);
 						shotAllowed = true;
 						gameObject.GetComponent<MouseLooking> ().enabled = true;
+						Constants.State = Constants.Game_State.In_Game;
 					}
 					if (hitButton.collider.tag == "ClearInstruction") {
 						Parameters_Level3.GameInProgress = true;

@@ -162,6 +162,7 @@ public class PlayerController_level1 : MonoBehaviour {
 						PauseLayer.SetActive(true);
 						shotAllowed = false;
 						Time.timeScale = 0;
+						gameObject.GetComponent<MouseLooking>().enabled = false;
 						Constants.State = Constants.Game_State.In_Pause;
 					}
 					if(hitButton.collider.tag == "HomeButton"){

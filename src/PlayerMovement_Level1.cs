@@ -2,7 +2,7 @@
  * Walks the player toward the current waypoint each frame while movement is enabled and that
  * waypoint is allowed. Entering a waypoint trigger advances the index. Victory starts either when
  * no enemy remains or when position19 is reached, and both paths end in InitiateVictory.
- * displayedAd limits the enemy path to a single start.
+ * displayedAd limits victory to a single start, whichever path comes first.
  */
 using UnityEngine;
 using System.Collections;
@@ -76,7 +76,10 @@ public class PlayerMovement_Level1 : MonoBehaviour {
 			GetComponent<MouseLooking>().enabled = false;
 			TimerObject.SetActive(false);
 			GetComponent<PlayerController_level1>().shotAllowed = false;			
-			StartCoroutine(InitiateVictory(1.5f));
+			if(!displayedAd) {
+				displayedAd = true;
+				StartCoroutine(InitiateVictory(1.5f));
+			}
         }            
     }
 }
