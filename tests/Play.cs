@@ -91,9 +91,8 @@ static class Play
     {
         Assert.True(WaitFor(() => Shown("Blood"), 30f));
         Game.Wait(1.6f);
-        Do("aim " + name);
-        Do("tap Striker");
-        Game.Wait(1.5f);
+        Kill(name);
+        Game.Wait(1.4f);
         Assert.Null(Find(name));
         Assert.False(Shown("Blood"));
     }
