@@ -66,8 +66,8 @@ public class PlayerController_Level3 : MonoBehaviour
 	IEnumerator ReloadMag ()
 	{
 		yield return new WaitForSeconds (2f);
-		for (int var_i = 0; var_i < Constants.bullet_count; var_i++) {
-			bullets [var_i].SetActive (true);
+		for (int i = 0; i < Constants.bullet_count; i++) {
+			bullets [i].SetActive (true);
 		}
 		IsReloading = false;
 	
@@ -122,8 +122,8 @@ public class PlayerController_Level3 : MonoBehaviour
 	IEnumerator Reload ()
 	{
 		yield return new WaitForSeconds (1f);
-		for (int var_i = 0; var_i < Constants.bullet_count; var_i++) {
-			bullets [var_i].SetActive (true);
+		for (int i = 0; i < Constants.bullet_count; i++) {
+			bullets [i].SetActive (true);
 		}
 		IsReloading = false;
 	}
