@@ -40,9 +40,9 @@ public class BulletScript1 : MonoBehaviour
             StartCoroutine(ResetTimer());
             gameObject.renderer.enabled = false;
             gameObject.GetComponent<TrailRenderer>().enabled = false;
-            GameObject GO = obj.transform.parent.gameObject;
-            GO.animation.Play("Die_knocked_backward");
-            Destroy(GO,0.3f); 
+            GameObject dead = obj.transform.parent.gameObject;
+            dead.animation.Play("Die_knocked_backward");
+            Destroy(dead,0.3f); 
             PlayerCamera.enabled = true;
             BulletCamera.enabled = false;
         }

@@ -26,12 +26,12 @@ public class BulletScript3 : MonoBehaviour {
         {
             Parameters_Level3.ShootBullet = false;
             Time.timeScale = 0.1f;
-            GameObject obj1 = obj.transform.parent.gameObject;
-            obj1.animation.Play("Die_knocked_backward");
+            GameObject dead = obj.transform.parent.gameObject;
+            dead.animation.Play("Die_knocked_backward");
             StartCoroutine(ResetTimer());
             gameObject.renderer.enabled = false;
             gameObject.GetComponent<TrailRenderer>().enabled = false;
-            Destroy(obj1, 0.3f);
+            Destroy(dead, 0.3f);
             PlayerCamera.enabled = true;
             BulletCamera.enabled = false;
         }
