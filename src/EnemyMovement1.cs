@@ -64,11 +64,11 @@ public class EnemyMovement1 : MonoBehaviour {
         animation.Play("Walking");
         // Matching is by name; a trigger named like neither waypoint leaves the enemy stopped at
         // 0.
-        if ((obj.collider).name == (Position1).name)
+        if (obj.collider.name == Position1.name)
         {
             moveToPosition = 2;
         }
-        else if ((obj.collider).name == (Position2).name)
+        else if (obj.collider.name == Position2.name)
         {
             moveToPosition = 1;
         }

@@ -114,7 +114,7 @@ public class EnemyShoot1 : MonoBehaviour {
     {
         if (!Partner || AmIAlert)
         {
-            if ((obj.gameObject) == (Position))
+            if (obj.gameObject == Position)
             {
                 MovementAllowed = false;
                 transform.LookAt(Player.transform);

@@ -43,14 +43,14 @@ public class GameManager1 : MonoBehaviour {
         for (int i = 0; i < Positions.Length; i++)
         {
             Parameters_Level1.Player.MovementPosition.Add(Positions[i]);
-            Parameters_Level1.Player.AllowedPosition.Add((Parameters_Level1.Player.MovementPosition[i]).name, false);
+            Parameters_Level1.Player.AllowedPosition.Add(Parameters_Level1.Player.MovementPosition[i].name, false);
         }
 	}
 	
 	// Update is called once per frame
 	void Update () 
     {
-        if ((Parameters_Level1.GameInProgress) && (TimerObject.GetComponent<canvashandler>().Timing < 1))
+        if (Parameters_Level1.GameInProgress && TimerObject.GetComponent<canvashandler>().Timing < 1)
         {
             Parameters_Level1.GameInProgress = false;
             PauseLayer.SetActive(false);
