@@ -15,7 +15,7 @@ public class Constants : MonoBehaviour
     public static string GAME_PACKAGE_NAME = "org.draviria.swatsnipercombat";
 
     //Variables related to shooting gun from different levels
-    public static int bullet_count = Constants.bullet_count = 6;
+    public static int bullet_count = 6;
 
     /// <summary>
     /// Unassigned, so it starts as In_Game, the first and therefore zero-valued member of
