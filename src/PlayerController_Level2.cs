@@ -171,7 +171,7 @@ public class PlayerController_Level2 : MonoBehaviour
 										{
 											Parameters_Level2.Targets.IsHit[obj] = true;
 											Parameters_Level2.CurrentEnemies--;
-											Instantiate(enemyBlood, new Vector3(hitObject.point.x, hitObject.point.y, hitObject.point.z), Quaternion.identity);
+											Instantiate(enemyBlood, hitObject.point, Quaternion.identity);
 											Parameters_Level2.Destroyed[obj.name] = true;
 											obj.animation.Play("Die_knocked_backward");
 											Destroy(obj, 0.5f);

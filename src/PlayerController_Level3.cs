@@ -156,7 +156,7 @@ public class PlayerController_Level3 : MonoBehaviour
 								obj = hitObject.collider.gameObject.transform.parent.gameObject;
 								if (Parameters_Level3.TotalVehiclesCreated < 8) {
 									if (!Parameters_Level3.Targets.IsHit [obj]) {
-										Instantiate(enemyBlood, new Vector3(hitObject.point.x, hitObject.point.y, hitObject.point.z), Quaternion.identity);
+										Instantiate(enemyBlood, hitObject.point, Quaternion.identity);
 										Parameters_Level3.Targets.IsHit [obj] = true;
 										Parameters_Level3.Destroyed[obj.name]=true;
 										Parameters_Level3.CurrentEnemies--;

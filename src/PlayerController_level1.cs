@@ -133,7 +133,7 @@ public class PlayerController_level1 : MonoBehaviour {
 								if(EnemyCounter != 1){
 					   				obj = hitObject.collider.gameObject.transform.parent.gameObject;
 			   						if(!Parameters_Level1.Destroyed[obj]){
-										      Instantiate(enemyBlood, new Vector3(hitObject.point.x , hitObject.point.y , hitObject.point.z) , Quaternion.identity);
+										      Instantiate(enemyBlood, hitObject.point , Quaternion.identity);
 										      Parameters_Level1.Destroyed[obj] = true;
 				   					    	  obj.animation.Play("Die_knocked_backward");
 				   					    	  Destroy(obj , 0.5f);
